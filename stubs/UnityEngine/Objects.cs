@@ -17,6 +17,7 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.transform.position = position;
             copy.transform.localScale = source.transform.localScale;
+            // The transform, always the first component, is set above.
             foreach (Component component in source.components.Skip(1))
             {
                 Component clone = copy.AddComponent(component.GetType());
