@@ -163,10 +163,7 @@ public class InputChecker : MonoBehaviour
             {
                 scoreCounter = 0;
 
-                int sLuku = UnityEngine.Random.Range(0, 1);
-                {
-                    SpawnDude();
-                }
+                SpawnDude();
             }
             // A random animal every 5 seconds of game time, independent of score.
             if (timerAnimal < Time.time && Globals.GameStarted)
@@ -207,14 +204,14 @@ public class InputChecker : MonoBehaviour
         // Needs at least one prefab in JabaList, otherwise the index is out of range.
         int rLuku = UnityEngine.Random.Range(0, JabaList.Count);
 
-        GameObject JabaObj = (GameObject)Instantiate(JabaList[rLuku], Globals.JabaSpawnPos, Quaternion.identity);
+        Instantiate(JabaList[rLuku], Globals.JabaSpawnPos, Quaternion.identity);
 
     }
     void SpawnAnimal()
     {
         int rLuku = UnityEngine.Random.Range(0, AnimalList.Count);
 
-        GameObject AnimalObj = (GameObject)Instantiate(AnimalList[rLuku], Globals.JabaSpawnPos, Quaternion.identity);
+        Instantiate(AnimalList[rLuku], Globals.JabaSpawnPos, Quaternion.identity);
 
     }
     void CheckSpawns()
@@ -304,16 +301,16 @@ public class InputChecker : MonoBehaviour
         {
             case Globals.DrumNote.Drum1:
                 // Notes spawn straight above their lane's target at SpawnDistance.
-                GameObject NewNote = (GameObject)Instantiate(Line1Note, new Vector3(Drum1Target.position.x, Drum1Target.position.y + SpawnDistance, Drum1Target.position.z), Quaternion.identity);
+                Instantiate(Line1Note, new Vector3(Drum1Target.position.x, Drum1Target.position.y + SpawnDistance, Drum1Target.position.z), Quaternion.identity);
                 break;
 
             case Globals.DrumNote.Drum2:
-                GameObject NewNote2 = (GameObject)Instantiate(Line2Note, new Vector3(Drum2Target.position.x, Drum2Target.position.y + SpawnDistance, Drum2Target.position.z), Quaternion.identity);
+                Instantiate(Line2Note, new Vector3(Drum2Target.position.x, Drum2Target.position.y + SpawnDistance, Drum2Target.position.z), Quaternion.identity);
                 break;
 
             case Globals.DrumNote.Drum3:
 
-                GameObject NewNote3 = (GameObject)Instantiate(Line3Note, new Vector3(Drum3Target.position.x, Drum3Target.position.y + SpawnDistance, Drum3Target.position.z), Quaternion.identity);
+                Instantiate(Line3Note, new Vector3(Drum3Target.position.x, Drum3Target.position.y + SpawnDistance, Drum3Target.position.z), Quaternion.identity);
                 break;
         }
     }
