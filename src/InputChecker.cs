@@ -81,29 +81,25 @@ public class InputChecker : MonoBehaviour
             {
                 huijjaus = true;
 
-                List<TimeSpan> a_list = Globals.End1;
-                List<TimeSpan> b_list = Globals.End2;
-                List<TimeSpan> c_list = Globals.End3;
-
                 // Each loop adds 10 s, so after 2 loops the ending hit at 38 s is queued for 58 s.
-                int a = 10 * loopCount;
-                for (int i = 0; i < a_list.Count; i++)
+                int shiftSeconds = 10 * loopCount;
+                for (int i = 0; i < Globals.End1.Count; i++)
                 {
                     // Writes back into Globals.End lists, so the shift is kept in them.
-                    a_list[i] = a_list[i].Add(TimeSpan.FromSeconds(a));
+                    Globals.End1[i] = Globals.End1[i].Add(TimeSpan.FromSeconds(shiftSeconds));
                 }
-                for (int i = 0; i < b_list.Count; i++)
+                for (int i = 0; i < Globals.End2.Count; i++)
                 {
-                    b_list[i] = b_list[i].Add(TimeSpan.FromSeconds(a));
+                    Globals.End2[i] = Globals.End2[i].Add(TimeSpan.FromSeconds(shiftSeconds));
                 }
-                for (int i = 0; i < c_list.Count; i++)
+                for (int i = 0; i < Globals.End3.Count; i++)
                 {
-                    c_list[i] = c_list[i].Add(TimeSpan.FromSeconds(a));
+                    Globals.End3[i] = Globals.End3[i].Add(TimeSpan.FromSeconds(shiftSeconds));
                 }
 
-                Drum1HitList.AddRange(a_list);
-                Drum2HitList.AddRange(b_list);
-                Drum3HitList.AddRange(c_list);
+                Drum1HitList.AddRange(Globals.End1);
+                Drum2HitList.AddRange(Globals.End2);
+                Drum3HitList.AddRange(Globals.End3);
             }
 
             if (Input.GetKeyDown(KeyCode.B))
