@@ -26,7 +26,7 @@ public class AnimalWatcher : MonoBehaviour
         points.Add(pos1);
         points.Add(pos2);
         points.Add(pos3);
-        transform.position = StartPosAlusta; ;
+        transform.position = StartPosAlusta;
         targetpos = points[0];
         // Random.Range with ints excludes the upper bound, so this adds 1 to 4 whole seconds.
         StayTime += Random.Range(1, 5);

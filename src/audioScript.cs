@@ -43,7 +43,7 @@ public class audioScript : MonoBehaviour
 
         // Past 48 s, which only happens after the ending starts, this runs every frame and calls
         // Play again each time.
-        if (audio.time > 48 + 0)
+        if (audio.time > 48)
         {
             Globals.TrueEnd = true;
             audioChant.Play();
