@@ -7,7 +7,7 @@ public class moon : MonoBehaviour {
 	public float ShowFaceTime;
 	public float TimerShowFace;
 	public float MoveSpeed;
-	bool naamaIsActive;
+	bool showNaamaNext;
 	Vector3 currentTarget;
 	public GameObject naama;
 
@@ -30,20 +30,20 @@ public class moon : MonoBehaviour {
 
 		if (TimerShowFace < Time.time) {
 
-			// The flag means "show the face next". It starts false, so the first expiry hides the
-			// face, and the face then shows for 0.7 s every ShowFaceTime seconds.
-			if (naamaIsActive) {
+			// The flag starts false, so the first expiry hides the face, and the face then shows
+			// for 0.7 s every ShowFaceTime seconds.
+			if (showNaamaNext) {
 
 				Debug.Log("tullaan tänne!");
 				naama.SetActive(true);
 				TimerShowFace = 0.7f + Time.time;
-				naamaIsActive = false;
+				showNaamaNext = false;
 			}
 
-			else if (!naamaIsActive) {
+			else if (!showNaamaNext) {
 				naama.SetActive(false);
 				TimerShowFace = ShowFaceTime + Time.time;
-				naamaIsActive= true;
+				showNaamaNext= true;
 			}
 
 		}
