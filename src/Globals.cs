@@ -123,8 +123,8 @@ public static class Globals
         new TimeSpan(0, 0, 0, 22, 750),
         };
     /// <summary>
-    /// Loop lists cover 27 s to about 38 s; after spawning, each entry is re-queued 10 s later
-    /// while the song keeps looping.
+    /// Loop lists cover 27 s to about 38 s; after spawning, each entry from 28 s on is re-queued
+    /// 10 s later while the song keeps looping.
     /// </summary>
     public static List<TimeSpan> Loop1 = new List<TimeSpan>
     {

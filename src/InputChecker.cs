@@ -228,9 +228,9 @@ public class InputChecker : MonoBehaviour
             {
                 SpawnNote(Globals.DrumNote.Drum1);
                 Drum1HitList.Remove(NextHit);
-                // Once past 27 s, each spawned hit is re-queued 10 s later, producing the looping
-                // section until the ending starts.
-                if (localTime >= 27 && Globals.EndIsNear == false)
+                // Each spawned hit from 28 s on, where the song's loop starts, is re-queued 10 s
+                // later, producing the looping section until the ending starts.
+                if (NextHit.TotalSeconds >= 28 && Globals.EndIsNear == false)
                 {
                     NextHit = NextHit.Add(TimeSpan.FromSeconds(10));
                     Drum1HitList.Add(NextHit);
@@ -250,7 +250,7 @@ public class InputChecker : MonoBehaviour
             {
                 SpawnNote(Globals.DrumNote.Drum2);
                 Drum2HitList.Remove(NextHit);
-                if (localTime >= 27 && Globals.EndIsNear == false)
+                if (NextHit.TotalSeconds >= 28 && Globals.EndIsNear == false)
                 {
                     NextHit = NextHit.Add(TimeSpan.FromSeconds(10));
                     Drum2HitList.Add(NextHit);
@@ -269,7 +269,7 @@ public class InputChecker : MonoBehaviour
             {
                 SpawnNote(Globals.DrumNote.Drum3);
                 Drum3HitList.Remove(NextHit);
-                if (localTime >= 27 && Globals.EndIsNear == false)
+                if (NextHit.TotalSeconds >= 28 && Globals.EndIsNear == false)
                 {
                     NextHit = NextHit.Add(TimeSpan.FromSeconds(10));
                     Drum3HitList.Add(NextHit);

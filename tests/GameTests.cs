@@ -372,6 +372,7 @@ public class GameTests
     {
         InputChecker drums = StartGame();
         Seconds(28.4f);
+        Assert.Contains(new TimeSpan(0, 0, 0, 38, 0), drums.Drum1HitList);
         Assert.Contains(new TimeSpan(0, 0, 0, 41, 300), drums.Drum1HitList);
         Seconds(9.7f);
         Globals.Score = 150;
