@@ -41,9 +41,8 @@ public class audioScript : MonoBehaviour
             Globals.Score = ploo;
         }
 
-        // Past 48 s, which only happens after the ending starts, this runs every frame and calls
-        // Play again each time.
-        if (audio.time > 48)
+        // Past 48 s, which only happens after the ending starts, the chant starts once.
+        if (audio.time > 48 && Globals.TrueEnd == false)
         {
             Globals.TrueEnd = true;
             audioChant.Play();

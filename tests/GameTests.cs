@@ -346,6 +346,8 @@ public class GameTests
         Frames(2);
         Assert.True(Globals.TrueEnd);
         Assert.True(music.audioChant.isPlaying);
+        Seconds(1);
+        Assert.Equal(1, music.audioChant.time, 0.05);
 
         music.ploo = 7;
         Frames(1);
