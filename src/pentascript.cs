@@ -16,13 +16,13 @@ public class pentascript : MonoBehaviour {
 
 		// jos targettransparency suurempi kuin alpha staten, nosta fadet.
 		if (targetTransparency > srender.color.a) {
-			srender.color = new Color (srender.color.r, srender.color.g, srender.color.b, srender.color.a + 1);
+			srender.color = new Color (srender.color.r, srender.color.g, srender.color.b, srender.color.a + 1 / 255f);
 		}
 		
 	}
 
 	// unity animaatio kutsuu tätä funktiota. lisää fadeasteen.
 	public void Flashram () {
-		targetTransparency = 150;
+		targetTransparency = 150 / 255f;
 	}
 }

@@ -393,8 +393,8 @@ public class GameTests
         Globals.Score = 150;
         Find<audioScript>().audio.time = 48;
         Frames(11);
-        Assert.Equal(10, sprite.color.a);
+        Assert.Equal(10 / 255f, sprite.color.a, 4);
         Seconds(3);
-        Assert.Equal(150, sprite.color.a);
+        Assert.Equal(150 / 255f, sprite.color.a, 2);
     }
 }
