@@ -56,7 +56,7 @@ public class Note : MonoBehaviour
             transform.position.z
         );
         // A note that falls past DestroyPoint unhit costs a point and leaves its lane list.
-        if (transform.position.y < DestroyPoint)
+        if (!Pressed && transform.position.y < DestroyPoint)
         {
             Globals.Score += (int)Globals.ScoreTypes.Fail;
             DestroyNote(true);

@@ -158,6 +158,7 @@ public class GameTests
         StartGame();
         Seconds(4);
         GameObject note = Globals.Drum2Notes[0];
+        note.GetComponent<Note>().DestroyPoint = note.transform.position.y - 0.2f;
         Press(KeyCode.S);
         Assert.Equal(2, Globals.Score);
         Assert.DoesNotContain(note, Globals.Drum2Notes);
@@ -165,6 +166,7 @@ public class GameTests
         Assert.Contains(note, Engine.ActiveObjects);
         Seconds(0.35f);
         Assert.DoesNotContain(note, Engine.ActiveObjects);
+        Assert.Equal(2, Globals.Score);
     }
 
     [Theory]
